@@ -3,6 +3,7 @@ namespace Controller
 	public enum Algorithm : int
 	{
 		Noninteractive,
+		Interactive,
 		Parallel
 	}
 
@@ -10,7 +11,7 @@ namespace Controller
 	/// Only three gain structures are listed, so a controller without a derivative term is
 	/// expressed as PI and a proportional-only one as P.
 	/// </summary>
-	internal enum ControlMode : int
+	public enum ControlMode : int
 	{
 		P,
 		PI,
@@ -26,7 +27,8 @@ namespace Controller
 	public enum Mode : int
 	{
 		Manual,
-		Automatic
+		Automatic,
+		Cascade
 	}
 
 	public enum SPAction : int

@@ -9,6 +9,8 @@ namespace Controller
         #region Private member declarations.
         private Guid id;
         private Faceplate faceplate;
+        private PelvaLix.FacePlate facePlate;
+        private PelvaLix.ControlLoop masterLoop;
         private Mode mode;
         private double co;
         private double pv;
@@ -29,6 +31,7 @@ namespace Controller
         private double coHighClamp = 100;
         private double coLowClamp;
         private Filter pvFilter;
+        private Filter spFilter;
         private bool pvTracking;
         private SPAction spAction = SPAction.PI_D;
         private double gapWidth;
@@ -47,6 +50,7 @@ namespace Controller
         {			
             // The filter starts with no lag and shares the controller's scan interval.
             pvFilter = new Filter(0, tscan);
+            spFilter = new Filter(0, tscan);
             alarms = new Alarms(this);
             id = Guid.NewGuid();
         }
@@ -67,6 +71,36 @@ namespace Controller
                 faceplate = value;
                 if ((faceplate != null) && (faceplate.SourceController != this))
                     faceplate.SourceController = this;
+            }
+        }
+        [Browsable(false)]
+        public PelvaLix.FacePlate FacePlate
+        {
+            get { return facePlate; }
+            set
+            {
+                // The field changes before the old faceplate is detached, so the old one's call
+                // back here finds nothing left to detach.
+                PelvaLix.FacePlate old = facePlate;
+                facePlate = value;
+                if ((old != null) && (value != old))
+                    old.Controller = null;
+                if ((facePlate != null) && (facePlate.Controller != this))
+                    facePlate.Controller = this;
+            }
+        }
+        [Browsable(false)]
+        public bool IsInitializing { get { return !initialized; } }
+        [Browsable(false)]
+        public PelvaLix.ControlLoop MasterLoop
+        {
+            get { return masterLoop; }
+            set
+            {
+                masterLoop = value;
+                // The faceplate offers Cascade only while a master loop is set.
+                if (facePlate != null)
+                    facePlate.UpdateAll();
             }
         }
         [Browsable(false)]
@@ -118,7 +152,7 @@ namespace Controller
         [Browsable(false)]
         public double CO_Internal { get { return ScaleCO(co); } }
         [Browsable(false)]
-        public double PV { get { return pv; } }
+        public double PV { get { return pv; } set { pv = value; } }
         [Browsable(false)]
         public double SP
         {
@@ -352,6 +386,7 @@ namespace Controller
                     // The filter must use the same scan interval, or its lag coefficient would not
                     // match the loop's timing.
                     pvFilter.Tscan = tscan;
+                    spFilter.Tscan = tscan;
                 }
             }
         }
@@ -400,6 +435,18 @@ namespace Controller
             {
                 if (value >= 0)
                     pvFilter.Tf = value;
+            }
+        }
+        [DefaultValue(0.0)]
+        [Category("2. Advanced Settings")]
+        [Description("Time constant of set point filter (1st-order lag filter) in minutes.")]
+        public double Tspf
+        {
+            get { return spFilter.Tf; }
+            set
+            {
+                if (value >= 0)
+                    spFilter.Tf = value;
             }
         }
         [DefaultValue(false)]
@@ -492,6 +539,13 @@ namespace Controller
 
         [Browsable(false)]
         public double COspan { get { return coMax - coMin; } }
+
+        // Interactive applies Kc, Ti and Td in series form, that is as the noninteractive
+        // Kc·(Ti+Td)/Ti, Ti+Td and Ti·Td/(Ti+Td); the same values when Ti or Td is 0.
+        private bool IsSeries { get { return (algorithm == Algorithm.Interactive) && (ti > 0) && (td > 0); } }
+        private double KcN { get { return IsSeries ? kc * (ti + td) / ti : kc; } }
+        private double TiN { get { return IsSeries ? ti + td : ti; } }
+        private double TdN { get { return IsSeries ? ti * td / (ti + td) : td; } }
         //*****************************************************
 
 
@@ -507,6 +561,7 @@ namespace Controller
             pv = initPV;
             pvFilter.Initialize(initPV);
             sp = initSP;
+            spFilter.Initialize(initSP);
             co = NormalizeCO(initCO);
             I = 0;
             // Both history slots start at the same value, so the first scan's derivative term is
@@ -528,6 +583,7 @@ namespace Controller
         private double GetBumplessI()
         {
             double gain = GetGapGain();
+            double td = TdN;
             // tscan is in seconds while td and ti are in minutes, so the scan is converted to
             // minutes. A 1 s scan gives 1/60 min.
             double hrs = tscan / 60;
@@ -551,9 +607,9 @@ namespace Controller
             // gapMultiplier, while a pv of exactly 48 gives the full kc.
             if (Math.Abs(sp - pv) < gapWidth)
             {
-                return kc * gapMultiplier;
+                return KcN * gapMultiplier;
             }
-            return kc;
+            return KcN;
         }
 
         /// <summary>
@@ -563,6 +619,9 @@ namespace Controller
         /// <returns>Next controller output.</returns>
         public double GetNextCO(double newPV)
         {
+            // The algorithm's effective times; they stand for the fields in the rest of this method.
+            double ti = TiN, td = TdN;
+
             // Check if controller has been initialized. If not, initialize it.
             if (!initialized) Initialize(newPV, newPV, CO);
 
@@ -574,8 +633,16 @@ namespace Controller
             // Update set point if PV tracking is turned on.
             if (IsTracking) sp = pv;
 
+            // In Cascade the set point follows the master loop's CO, mapped from its CO range onto
+            // this PV range. Without a master loop Cascade runs as Automatic.
+            if ((mode == Mode.Cascade) && (masterLoop != null))
+                sp = pvMin + (masterLoop.CO - masterLoop.Controller.COmin) / masterLoop.Controller.COspan * PVspan;
+
+            // The error works on the set point passed through its filter.
+            double spf = spFilter.GetNextOutput(sp);
+
             // Update current error and scaled PV.
-            e0 = (ctlDir == CtlDir.Direct) ? (sp - pv) / PVspan * 100 : (pv - sp) / PVspan * 100;
+            e0 = (ctlDir == CtlDir.Direct) ? (spf - pv) / PVspan * 100 : (pv - spf) / PVspan * 100;
             pv0 = (ctlDir == CtlDir.Direct) ? (-pv) / PVspan * 100 : (pv) / PVspan * 100;
 
             // Calculate the rate filter for the derivative term.
@@ -639,6 +706,13 @@ namespace Controller
 
             // Refresh the faceplate if one is attached.
             if (faceplate!=null) faceplate.RefreshFaceplate();
+            if (facePlate != null)
+            {
+                facePlate.UpdatePV(pv);
+                facePlate.UpdateSP(sp);
+                facePlate.UpdateCO(CO);
+                facePlate.UpdateMode(mode);
+            }
             // The output is returned in engineering units, scaled back from the internal percent.
             return CO;
         }

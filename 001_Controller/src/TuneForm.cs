@@ -98,16 +98,16 @@ namespace Controller
 
             statusLabel.Text=tuner.StatusMessage;
 
-            // The wording of the labels follows the algorithm: times in minutes for Bypass, gains
+            // The wording of the labels follows the algorithm: times in minutes for Noninteractive, gains
             // in 1/minute otherwise.
-            pLabel.Text=ctl.Algorithm==SignalBlock.Algorithms.Bypass ? "Controller gain:" : "Proportional gain:";
-            iLabel.Text=ctl.Algorithm==SignalBlock.Algorithms.Bypass ? "Integral time:"   : "Integral gain:";
-            iUnitLabel.Text=ctl.Algorithm==SignalBlock.Algorithms.Bypass ? "minutes" : "1/minute";
-            dLabel.Text=ctl.Algorithm==SignalBlock.Algorithms.Bypass ? "Derivative time:" : "Derivative gain:";
+            pLabel.Text=ctl.Algorithm==Algorithm.Noninteractive ? "Controller gain:" : "Proportional gain:";
+            iLabel.Text=ctl.Algorithm==Algorithm.Noninteractive ? "Integral time:"   : "Integral gain:";
+            iUnitLabel.Text=ctl.Algorithm==Algorithm.Noninteractive ? "minutes" : "1/minute";
+            dLabel.Text=ctl.Algorithm==Algorithm.Noninteractive ? "Derivative time:" : "Derivative gain:";
 
-            pCurrent.Text=Utils.RoundToString(ctl.Algorithm==SignalBlock.Algorithms.Bypass ? ctl.Kc : ctl.Kp,ctl.SigDigits);
-            iCurrent.Text=Utils.RoundToString(ctl.Algorithm==SignalBlock.Algorithms.Bypass ? ctl.Ti : ctl.Ki,ctl.SigDigits);
-            dCurrent.Text=Utils.RoundToString(ctl.Algorithm==SignalBlock.Algorithms.Bypass ? ctl.Td : ctl.Kd,ctl.SigDigits);
+            pCurrent.Text=Utils.RoundToString(ctl.Algorithm==Algorithm.Noninteractive ? ctl.Kc : ctl.Kp,ctl.SigDigits);
+            iCurrent.Text=Utils.RoundToString(ctl.Algorithm==Algorithm.Noninteractive ? ctl.Ti : ctl.Ki,ctl.SigDigits);
+            dCurrent.Text=Utils.RoundToString(ctl.Algorithm==Algorithm.Noninteractive ? ctl.Td : ctl.Kd,ctl.SigDigits);
             pNew.Text=string.Empty;
             iNew.Text=string.Empty;
             dNew.Text=string.Empty;
@@ -420,9 +420,9 @@ namespace Controller
 
             tuner.Tune(goal, levelCheckBox.Checked, mode, out p, out i, out d);
 
-            // The meaning of the new fields follows the algorithm. Bypass uses controller gain and
+            // The meaning of the new fields follows the algorithm. Noninteractive uses controller gain and
             // integral and derivative times, the other algorithms use the three gains.
-            if (ctl.Algorithm == SignalBlock.Algorithms.Bypass)
+            if (ctl.Algorithm == Algorithm.Noninteractive)
             {
                 pNew.Text = Utils.RoundToString(p, ctl.SigDigits);
                 iNew.Text = Utils.RoundToString(i, ctl.SigDigits);
@@ -480,7 +480,7 @@ namespace Controller
 
             // The entered values are stored in Kc/Ti/Td or in Kp/Ki/Kd according to the same
             // algorithm test used in InitializeForm.
-            if (ctl.Algorithm == SignalBlock.Algorithms.Bypass)
+            if (ctl.Algorithm == Algorithm.Noninteractive)
             {
                 ctl.Kc = p;
                 ctl.Ti = i;

@@ -412,7 +412,7 @@ namespace Controller
 
 			// Determine step direction and set CO to give up or down step
 			currentStage++;
-			double controlDirection = (ctl.ControlDirection == ControlDirection.Direct) ? 1.0 : -1.0;
+			double controlDirection = (ctl.ControlDirection == CtlDir.Direct) ? 1.0 : -1.0;
 			double stepDirection = controlDirection;
 			// The first step is chosen so that PV should rise. The wait below therefore only looks
 			// for PV above average plus noise.

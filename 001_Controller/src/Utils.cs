@@ -6,6 +6,29 @@ namespace Controller
     public class Utils
     {
         private static object Lock = new object();
+        private static Random random = new Random();
+
+        /// <summary>
+        /// The natural logarithm.
+        /// </summary>
+        public static double Ln(double val)
+        {
+            return Math.Log(val);
+        }
+
+        /// <summary>
+        /// A random draw from the normal distribution with the given mean and standard deviation.
+        /// </summary>
+        public static double RandGauss(double mean, double stdDev)
+        {
+            lock (Lock)
+            {
+                // Box-Muller; 1 - NextDouble() lies in (0, 1], so its logarithm is finite.
+                double u1 = 1.0 - random.NextDouble();
+                double u2 = random.NextDouble();
+                return mean + stdDev * Math.Sqrt(-2.0 * Math.Log(u1)) * Math.Cos(2.0 * Math.PI * u2);
+            }
+        }
 
         /// <summary>
         /// Rounds a value to the given number of significant digits.

@@ -1,3 +1,5 @@
+using Controller;
+
 namespace PelvaLix
 {
 	/// <summary>
@@ -18,7 +20,7 @@ namespace PelvaLix
 	/// </summary>
 	public class ControlLoop
 	{
-		Controller	controller;
+		PID_Controller	controller;
 		Process     process;
 		ControlValve        valve;
 		Disturbance		disturbance;
@@ -37,7 +39,7 @@ namespace PelvaLix
 		/// </summary>
 		public ControlLoop()
 		{
-			controller = new Controller();
+			controller = new PID_Controller();
 			process = new Process();
 			valve = new ControlValve();
 			disturbance = new Disturbance();
@@ -93,7 +95,7 @@ namespace PelvaLix
 		/// <summary>
 		/// access to controller
 		/// </summary>
-		public Controller Controller
+		public PID_Controller Controller
 		{
 			get {return controller;}
 		}

@@ -1,5 +1,6 @@
 using System;
 using VelvoniaUtilities;
+using Controller;
 
 namespace PelvaLix
 {

@@ -1,4 +1,5 @@
 using VelvoniaUtilities;
+using Controller;
 using System;
 using System.Drawing;
 using System.Runtime.CompilerServices;
@@ -7,7 +8,7 @@ namespace PelvaLix
 {
 	public class FacePlate : UserControl
 	{
-		private Controller controller;
+		private PID_Controller controller;
 		private int resolution = 32768;
 		private int sigDig = 3;
 		private System.ComponentModel.IContainer components;
@@ -59,7 +60,7 @@ namespace PelvaLix
 		private Label pvFilterLabel;
 		private TextBox pvFilterText;
 
-		public Controller Controller
+		public PID_Controller Controller
 		{
 			get
 			{
@@ -77,7 +78,7 @@ namespace PelvaLix
 				this.controller.FacePlate = null;
 				if (value == null)
 				{
-					this.controller = new Controller();
+					this.controller = new PID_Controller();
 				}
 				else
 				{
@@ -177,7 +178,7 @@ namespace PelvaLix
 			this.CoColor = Color.Tomato;
 			// Assigned to the field, not the property: the property setter reaches through the old
 			// controller, which is still null here and would throw.
-			this.controller = new Controller();
+			this.controller = new PID_Controller();
 			this.controller.FacePlate = this;
 		}
 
@@ -210,7 +211,7 @@ namespace PelvaLix
 		{
 			this.pvText.Text = Utils.RoundToString(pv, this.sigDig);
 			this.pvBar.Value = (int)((pv - this.controller.PVmin) / this.controller.PVspan * (double)this.resolution);
-			if (this.controller.SetPointTracking && this.controller.Mode == Mode.Manual)
+			if (this.controller.PV_Tracking && this.controller.Mode == Mode.Manual)
 			{
 				// With tracking in Manual, SP follows PV through the track bar. Its ValueChanged
 				// handler stores the snapped position as the controller's SP, so SP moves only
@@ -305,10 +306,10 @@ namespace PelvaLix
 			this.dText.Text = Utils.RoundToString(this.controller.Td, this.sigDig);
 			this.spFilterText.Text = Utils.RoundToString(this.controller.Tspf, this.sigDig);
 			this.pvFilterText.Text = Utils.RoundToString(this.controller.Tf, this.sigDig);
-			this.spTrackBox.Checked = this.controller.SetPointTracking;
+			this.spTrackBox.Checked = this.controller.PV_Tracking;
 			// The combo item order must match the SPAction and Algorithm enum values. Setting the
 			// index fires SelectedIndexChanged, which writes the same value back.
-			this.spActionCombo.SelectedIndex = (int)this.controller.SetPointAction;
+			this.spActionCombo.SelectedIndex = (int)this.controller.SP_Action;
 			this.ctlAlgCombo.SelectedIndex = (int)this.controller.Algorithm;
 			// A refresh always brings the Faceplate tab to the front.
 			this.tabControl.SelectedTab = this.faceplateTab;
@@ -319,7 +320,7 @@ namespace PelvaLix
 			// Leave still fires on a read-only box, so edits are ignored outside Manual.
 			if (this.controller.Mode == Mode.Manual)
 			{
-				double co = Utils.StringToDouble("CO", this.coText.Text, this.controller.COmin, this.controller.COmax, this.controller.CO);
+				Utils.StringToDouble("CO", this.coText.Text, this.controller.COmin, this.controller.COmax, this.controller.CO, out double co);
 				this.controller.CO = co;
 				this.UpdateCO(this.controller.CO);
 			}
@@ -338,7 +339,7 @@ namespace PelvaLix
 
 		private void spText_Leave(object sender, EventArgs e)
 		{
-			double sp = Utils.StringToDouble("SP", this.spText.Text, this.controller.PVmin, this.controller.PVmax, this.controller.SP);
+			Utils.StringToDouble("SP", this.spText.Text, this.controller.PVmin, this.controller.PVmax, this.controller.SP, out double sp);
 			this.controller.SP = sp;
 			this.UpdateSP(this.controller.SP);
 		}
@@ -354,7 +355,7 @@ namespace PelvaLix
 
 		private void pText_Leave(object sender, EventArgs e)
 		{
-			double kc = Utils.StringToDouble("Kc", this.pText.Text, this.controller.Kc);
+			Utils.StringToDouble("Kc", this.pText.Text, double.NaN, double.NaN, this.controller.Kc, out double kc);
 			this.controller.Kc = kc;
 			this.pText.Text = Utils.RoundToString(this.controller.Kc, this.sigDig);
 		}
@@ -370,7 +371,7 @@ namespace PelvaLix
 
 		private void iText_Leave(object sender, EventArgs e)
 		{
-			double ti = Utils.StringToDouble("Ti", this.iText.Text, 0.0, double.NaN, this.controller.Ti);
+			Utils.StringToDouble("Ti", this.iText.Text, 0.0, double.NaN, this.controller.Ti, out double ti);
 			this.controller.Ti = ti;
 			this.iText.Text = Utils.RoundToString(this.controller.Ti, this.sigDig);
 		}
@@ -386,7 +387,7 @@ namespace PelvaLix
 
 		private void dText_Leave(object sender, EventArgs e)
 		{
-			double td = Utils.StringToDouble("Td", this.dText.Text, 0.0, double.NaN, this.controller.Td);
+			Utils.StringToDouble("Td", this.dText.Text, 0.0, double.NaN, this.controller.Td, out double td);
 			this.controller.Td = td;
 			this.dText.Text = Utils.RoundToString(this.controller.Td, this.sigDig);
 		}
@@ -402,7 +403,7 @@ namespace PelvaLix
 
 		private void spFilterText_Leave(object sender, EventArgs e)
 		{
-			double tspf = Utils.StringToDouble("SP filter", this.spFilterText.Text, 0.0, double.NaN, this.controller.Tspf);
+			Utils.StringToDouble("SP filter", this.spFilterText.Text, 0.0, double.NaN, this.controller.Tspf, out double tspf);
 			this.controller.Tspf = tspf;
 			this.spFilterText.Text = Utils.RoundToString(this.controller.Tspf, this.sigDig);
 		}
@@ -418,7 +419,7 @@ namespace PelvaLix
 
 		private void pvFilterText_Leave(object sender, EventArgs e)
 		{
-			double tf = Utils.StringToDouble("PV filter", this.pvFilterText.Text, 0.0, double.NaN, this.controller.Tf);
+			Utils.StringToDouble("PV filter", this.pvFilterText.Text, 0.0, double.NaN, this.controller.Tf, out double tf);
 			this.controller.Tf = tf;
 			this.pvFilterText.Text = Utils.RoundToString(this.controller.Tf, this.sigDig);
 		}
@@ -484,7 +485,7 @@ namespace PelvaLix
 
 		private void spActionCombo_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			this.controller.SetPointAction = (SPAction)this.spActionCombo.SelectedIndex;
+			this.controller.SP_Action = (SPAction)this.spActionCombo.SelectedIndex;
 		}
 
 		private void ctlAlgCombo_SelectedIndexChanged(object sender, EventArgs e)
@@ -496,9 +497,9 @@ namespace PelvaLix
 		{
 			// UpdateAll sets Checked from the controller. This guard keeps that from writing the
 			// unchanged value back and refreshing the mode.
-			if (this.controller.SetPointTracking != this.spTrackBox.Checked)
+			if (this.controller.PV_Tracking != this.spTrackBox.Checked)
 			{
-				this.controller.SetPointTracking = this.spTrackBox.Checked;
+				this.controller.PV_Tracking = this.spTrackBox.Checked;
 				this.UpdateMode(this.controller.Mode);
 			}
 		}

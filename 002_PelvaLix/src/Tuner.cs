@@ -1,4 +1,5 @@
 using System;
+using Controller;
 
 namespace PelvaLix
 {
@@ -21,8 +22,8 @@ namespace PelvaLix
 		/// mid-calculation.
 		/// </summary>
 		static Process process;
-		static Controller controller;
-		static ActiveModes activeModes;
+		static PID_Controller controller;
+		static ControlMode activeModes;
 		static double margin;
 		static double gp;
 		static TimeSpan ti,td,tau;
@@ -37,7 +38,7 @@ namespace PelvaLix
 		/// This subroutine computes the recommended parameters Kc, Ti and Td
 		/// for the Controller from the Process parameters Gp, Ti and Td.
 		/// If the Process.Integrator==false, it sets tau=Process.TimeConstant.
-		/// It sets active controller mode to P, PI, or PID as give in ActiveModes.
+		/// It sets active controller mode to P, PI, or PID as give in ControlMode.
 		/// Subroutine depends on the value of TuningRule which is one of:<br></br>
 		/// Ziegler: Ziegler-Nichols<br></br>
 		/// CohenCoon: Cohen-Coon<br></br>
@@ -50,7 +51,7 @@ namespace PelvaLix
 		/// <param name="Rule">Enumerated TuningRule: one of Ziegler, CohenCoon, Lambda, or DeadTime</param>
 		/// <param name="Modes">Active mode - one of P, PI, or PID</param>
 		/// <param name="StabMargin">Safety margin for stability</param>
-		public static void Tune(Process proc, Controller ctl, TuningRule rule, ActiveModes modes, double stabMargin)
+		public static void Tune(Process proc, PID_Controller ctl, TuningRule rule, ControlMode modes, double stabMargin)
 		{
 			// The rule methods read the static fields rather than parameters, so the fields must
 			// be loaded inside the lock before the switch runs.
@@ -117,7 +118,7 @@ namespace PelvaLix
 			switch(activeModes)
 			{
 				// A zero process gain yields Kc 0 instead of an infinite gain.
-				case(ActiveModes.PID):	Kc_ = gp==0 ? 0 : 1.0 / gp * minTimeConstant / (tauPrime + minDeadTime);
+				case(ControlMode.PID):	Kc_ = gp==0 ? 0 : 1.0 / gp * minTimeConstant / (tauPrime + minDeadTime);
     									Ti_ = minTimeConstant;
 										Td_ = minDeadTime/2;
 				break;
@@ -149,7 +150,7 @@ namespace PelvaLix
 			{
 				// With td 1 min and margin 2, tauPrime is 2, Ti = 4.5 and Kc = IntegTime*4.5/2.5^2
 				// = 0.72*IntegTime.
-				case(ActiveModes.PID):	Kc_ = minIntegTime * (2*tauPrime + minDeadTime/2) / Math.Pow(tauPrime + minDeadTime / 2, 2.0);
+				case(ControlMode.PID):	Kc_ = minIntegTime * (2*tauPrime + minDeadTime/2) / Math.Pow(tauPrime + minDeadTime / 2, 2.0);
     									Ti_ = 2 * tauPrime + minDeadTime/2;
 										Td_ = minDeadTime/2;
 				break;
@@ -174,11 +175,11 @@ namespace PelvaLix
 			
 			switch(activeModes)
 			{
-				case(ActiveModes.P):	Kc_ = gp==0 ? 0 : minTimeConstant / (gp * minDeadTime);
+				case(ControlMode.P):	Kc_ = gp==0 ? 0 : minTimeConstant / (gp * minDeadTime);
 									    Ti_ = 0;
 									    Td_ = 0;
 				break;
-				case(ActiveModes.PID):	Kc_ = gp==0 ? 0 : 1.2 * minTimeConstant / (gp * minDeadTime);
+				case(ControlMode.PID):	Kc_ = gp==0 ? 0 : 1.2 * minTimeConstant / (gp * minDeadTime);
 									    Ti_ = 2 * minDeadTime;
 									    Td_ = 0.5 * minDeadTime;
 				break;
@@ -207,12 +208,12 @@ namespace PelvaLix
 			
 			switch(activeModes)
 			{
-				case(ActiveModes.P):				Kc_ = integTime / minDeadTime;
+				case(ControlMode.P):				Kc_ = integTime / minDeadTime;
 											        Ti_ = 0;
 											        Td_ = 0;
 				break;
 				
-				case(ActiveModes.PID):				Kc_ = 1.2 * integTime / minDeadTime;
+				case(ControlMode.PID):				Kc_ = 1.2 * integTime / minDeadTime;
 											        Ti_ = 2 * minDeadTime;
 											        Td_ = 0.5 * minDeadTime;
 				break;
@@ -242,12 +243,12 @@ namespace PelvaLix
 			{
 				// Cohen-Coon and DeadTime results are treated as non-interactive values and
 				// converted through ApplyNoninteractiveRule.
-				case(ActiveModes.P):				Kc_ = gp==0 ? 0 : 1.03/gp * (minTimeConstant/minDeadTime + 0.34);
+				case(ControlMode.P):				Kc_ = gp==0 ? 0 : 1.03/gp * (minTimeConstant/minDeadTime + 0.34);
 												    Ti_ = 0;
 												    Td_ = 0;
 				break;
 				
-				case(ActiveModes.PID):				Kc_ = gp==0 ? 0 : 1.35/gp * (minTimeConstant/minDeadTime + 0.185);
+				case(ControlMode.PID):				Kc_ = gp==0 ? 0 : 1.35/gp * (minTimeConstant/minDeadTime + 0.185);
 												    Ti_ = 2.5 * minDeadTime * (minTimeConstant + 0.185 * minDeadTime)/
 														(minTimeConstant + 0.611 * minDeadTime);
 												    Td_ = 0.37 * minDeadTime * minTimeConstant/(minTimeConstant + 0.185 * minDeadTime);
@@ -275,7 +276,7 @@ namespace PelvaLix
 			switch(activeModes)
 			{
 				// The DeadTime rule ignores the lag; only the dead time sets the integral time.
-				case(ActiveModes.P):	Kc_ = gp==0 ? 0 : 0.5 / gp;
+				case(ControlMode.P):	Kc_ = gp==0 ? 0 : 0.5 / gp;
 										Ti_ = 0;
 										Td_ = 0;
 				break;
