@@ -590,7 +590,7 @@ namespace Controller
             // This must pick the same proportional form as GetNextCO, or the value returned here
             // would not cancel the proportional term there.
             double pTerm = (SP_Action == SPAction.I_PD) ? gain * pv0 : gain * e0;
-            double dTerm = (spAction == SPAction.PI_D) ? gain * td / hrs * (ef0 - ef1) : gain * td / hrs * (pvf0 - pvf1);
+            double dTerm = (spAction == SPAction.PID) ? gain * td / hrs * (ef0 - ef1) : gain * td / hrs * (pvf0 - pvf1);
             return co - (pTerm + dTerm);
         }
 
@@ -669,7 +669,7 @@ namespace Controller
 
             // Determine the derivative term based on the desired mode.
 
-            double dTerm = (spAction == SPAction.PI_D) ? gain * td / hrs * (ef0 - ef1) : gain * td / hrs * (pvf0 - pvf1);
+            double dTerm = (spAction == SPAction.PID) ? gain * td / hrs * (ef0 - ef1) : gain * td / hrs * (pvf0 - pvf1);
 
             // Calculate the value of the integral term to produce no disruption when switching
             // from manual to auto modes.
