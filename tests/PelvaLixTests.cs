@@ -137,22 +137,13 @@ public class PelvaLixTests
         Assert.Equal(180, valve.GetNextFlowRate(75), 6);   // 90 % open
     }
 
-    [Fact]
-    public void ValveStictionHoldsUntilTheMoveExceedsIt()
+    [Theory]
+    [InlineData(5, 0, new double[] { 50, 53, 56 }, new double[] { 50, 50, 56 })]   // stiction holds until the move exceeds it
+    [InlineData(0, 4, new double[] { 50, 49, 45 }, new double[] { 48, 48, 47 })]   // dead band lags half the backlash behind
+    public void ValveStictionAndDeadBandHoldThePosition(double stiction, double deadBand, double[] positions, double[] flows)
     {
-        var valve = new ControlValve { Stiction = 5 };
-        Assert.Equal(50, valve.GetNextFlowRate(50), 6);
-        Assert.Equal(50, valve.GetNextFlowRate(53), 6);
-        Assert.Equal(56, valve.GetNextFlowRate(56), 6);
-    }
-
-    [Fact]
-    public void ValveDeadBandLagsHalfTheBacklashBehind()
-    {
-        var valve = new ControlValve { DeadBand = 4 };
-        Assert.Equal(48, valve.GetNextFlowRate(50), 6);
-        Assert.Equal(48, valve.GetNextFlowRate(49), 6);
-        Assert.Equal(47, valve.GetNextFlowRate(45), 6);
+        var valve = new ControlValve { Stiction = stiction, DeadBand = deadBand };
+        Assert.Equal(flows, positions.Select(p => Math.Round(valve.GetNextFlowRate(p), 9)).ToArray());
     }
 
     [Fact]
