@@ -198,7 +198,9 @@ public class ControllerUiTests : IDisposable
         var tuneForm = OpenTuner();
         var tuner = Field<Tuner>(tuneForm, "tuner");
         Click(Field<Button>(tuneForm, "startBtn"));
-        RunLoopUntil(() => c.Mode == Mode.Manual, 10);   // stage 2 has taken the loop over
+        // Stage 3 holds the loop in Manual and only waits, so the abort does not race a status write.
+        RunLoopUntil(() => tuner.StatusMessage == "Collecting data for PV noise analysis.", 10);
+        Assert.Equal(Mode.Manual, c.Mode);
 
         Click(Field<Button>(tuneForm, "abortBtn"));
         Assert.Equal(TunerStatus.Failed, tuner.Status);
