@@ -174,7 +174,8 @@ public class ControllerUiTests : IDisposable
         {
             Click(Field<Button>(tuneForm, "startBtn"));
             RunLoopUntil(() => tuner.Status == TunerStatus.Completed, 30);
-            PumpUntil(() => false, 0.5);   // the completion message
+            // The proposal is written just before the completion message is shown.
+            Assert.True(PumpUntil(() => Field<TextBox>(tuneForm, "pNew").Text != "", 10));
         });
 
         Assert.Equal(new[] { "Auto-Tune Sequence Ended" }, messages);
