@@ -209,9 +209,7 @@ public class PelvaLixTests
     [Theory]
     [InlineData(TuningRule.Lambda, Algorithm.Interactive, 0.333333, 2, 0.5)]
     [InlineData(TuningRule.Lambda, Algorithm.Noninteractive, 0.416667, 2.5, 0.4)]
-    [InlineData(TuningRule.Lambda, Algorithm.Parallel, 0.416667, 7.5, 0.133333)]
     [InlineData(TuningRule.CohenCoon, Algorithm.Interactive, 1.175252, 1.667095, 0.425015)]
-    [InlineData(TuningRule.CohenCoon, Algorithm.Parallel, 1.474875, 1.418500, 0.4995)]
     public void TuningIsConvertedForTheControllerAlgorithm(TuningRule rule, Algorithm algorithm, double kc, double ti, double td)
     {
         var ctl = new PID_Controller { Algorithm = algorithm };
@@ -219,6 +217,20 @@ public class PelvaLixTests
         Assert.Equal(kc, ctl.Kc, 5);
         Assert.Equal(ti, ctl.Ti, 5);
         Assert.Equal(td, ctl.Td, 5);
+    }
+
+    [Theory]
+    [InlineData(TuningRule.Lambda)]      // an interactive-form rule
+    [InlineData(TuningRule.CohenCoon)]   // a noninteractive-form rule
+    public void AParallelControllerGetsTheNoninteractiveGains(TuningRule rule)
+    {
+        var parallel = new PID_Controller { Algorithm = Algorithm.Parallel };
+        var noninteractive = new PID_Controller { Algorithm = Algorithm.Noninteractive };
+        PelvaLix.Tuner.Tune(TuningProcess(false), parallel, rule, ControlMode.PID, 1);
+        PelvaLix.Tuner.Tune(TuningProcess(false), noninteractive, rule, ControlMode.PID, 1);
+        Assert.Equal(noninteractive.Kp, parallel.Kp, 9);
+        Assert.Equal(noninteractive.Ki, parallel.Ki, 9);
+        Assert.Equal(noninteractive.Kd, parallel.Kd, 9);
     }
 
     [Theory]

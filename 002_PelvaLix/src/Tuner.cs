@@ -328,15 +328,6 @@ namespace PelvaLix
 					controller.Ti = Ti_min + Td_min;
 					controller.Td = Ti_min * Td_min/(Ti_min+Td_min);
 				}
-			
-				// Parallel form stores integral as Ti/Kc and derivative as Td*Kc; when Kc is 0 Ti
-				// stays unscaled.
-				if(controller.Algorithm == Algorithm.Parallel)
-				{
-					if(Kc_!=0)
-						controller.Ti = controller.Ti / Kc_;
-					controller.Td = controller.Td * Kc_;
-				}
 			}
 			
 		}
@@ -354,20 +345,13 @@ namespace PelvaLix
 		/// <param name="TdMin">TD in interactive form in minutes</param>
 		private static void ApplyNoninteractiveRule(double Kc, double TiMin, double TdMin)
 		{
-			if(controller.Algorithm == Algorithm.Noninteractive)
+			// Parallel keeps Kc, Ti, Td in noninteractive form too and presents Kp, Ki, Kd from them.
+			if(controller.Algorithm != Algorithm.Interactive)
 			{
 				// Direct load
 				controller.Kc = Kc;
 				controller.Ti = TiMin;
 				controller.Td = TdMin;
-			}
-			else if(controller.Algorithm == Algorithm.Parallel)
-			{
-				// Load parallel values
-				controller.Kc = Kc;
-				// A zero Kc leaves Ti unscaled to avoid dividing by zero.
-				controller.Ti = Kc == 0 ? TiMin : TiMin / Kc;
-				controller.Td = TdMin * Kc;
 			}
 			else
 			{
