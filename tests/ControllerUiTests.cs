@@ -114,6 +114,15 @@ public class ControllerUiTests : IDisposable
         Assert.False(form.Visible);
     }
 
+    [Fact]
+    public void SettingsDialogKeepsAnInteractiveController()
+    {
+        c.Algorithm = Algorithm.Interactive;
+        var form = OpenSettings();
+        Call(form, "okBtn_Click", null, EventArgs.Empty);
+        Assert.Equal(Algorithm.Interactive, c.Algorithm);
+    }
+
     [Theory]
     [InlineData("nameBox", " ")]
     [InlineData("uclBox", "0")]   // not above the lower limit

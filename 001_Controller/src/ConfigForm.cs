@@ -1291,9 +1291,11 @@ namespace Controller
                 ctl.SP_Action = SPAction.I_PD;
             ctl.PV_Tracking = trackBox.Checked;
             // Algorithm is stored after the gains. The gains went into Kc/Ti/Td or Kp/Ki/Kd
-            // according to the same nonintRadio state.
-            ctl.Algorithm = nonintRadio.Checked ?
-                Algorithm.Noninteractive : Algorithm.Parallel;
+            // according to the same nonintRadio state. With neither radio checked (Interactive)
+            // the algorithm is left as it is.
+            if (nonintRadio.Checked || parallelRadio.Checked)
+                ctl.Algorithm = nonintRadio.Checked ?
+                    Algorithm.Noninteractive : Algorithm.Parallel;
             // PVspan is read here, after PVmax and PVmin have been written, so it is not read
             // before the new limits are stored.
             if (Utils.StringToDouble(gapWidthLabel.Text, gapWidthBox.Text, 0, ctl.PVspan, ctl.GapWidth, out value))
