@@ -120,6 +120,25 @@ public class PelvaLixUiTests : IDisposable
             Assert.Equal(Utils.RoundToString(c.PV, c.SigDigits), Field<PseudoButton>(controllerFace, "pvBtn").Text);
             Assert.Equal(Utils.RoundToString(c.CO, c.SigDigits), Field<PseudoButton>(controllerFace, "coBtn").Text);
             Assert.True(Field<RadioButton>(pelvaLixFace, "autoRadio").Checked);
+
+            // Changes made in the Controller part's settings dialog reach the PelvaLix faceplate.
+            Click(Field<Button>(controllerFace, "configBtn"));
+            var settings = Field<ConfigForm>(controllerFace, "cForm");
+            Field<TextBox>(settings, "nameBox").Text = "TIC-101";
+            Field<TextBox>(settings, "kcBox").Text = "0.8";
+            Call(settings, "applyBtn_Click", null, EventArgs.Empty);
+            Call(main, "timer_Tick", null, EventArgs.Empty);
+            Assert.Equal("0.8", Field<TextBox>(pelvaLixFace, "pText").Text);
+            Assert.Equal("TIC-101", Field<Label>(pelvaLixFace, "nameLabel").Text);
+            settings.Dispose();
+
+            // While the auto-tuner is in charge the PelvaLix faceplate takes no entry.
+            c.pidtuning = true;
+            Call(main, "timer_Tick", null, EventArgs.Empty);
+            Assert.False(pelvaLixFace.Enabled);
+            c.pidtuning = false;
+            Call(main, "timer_Tick", null, EventArgs.Empty);
+            Assert.True(pelvaLixFace.Enabled);
         }
     }
 }

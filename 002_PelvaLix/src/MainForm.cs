@@ -43,6 +43,14 @@ namespace PelvaLix
 		private void timer_Tick(object sender, EventArgs e)
 		{
 			loop.Execute();
+			// The Controller part's windows flag their changes; the auto-tuner flags while it is
+			// in charge of the controller.
+			if(loop.Controller.pidsetting)
+			{
+				loop.Controller.pidsetting = false;
+				facePlate.UpdateAll();
+			}
+			facePlate.Enabled = !loop.Controller.pidtuning;
 		}
 	}
 }
