@@ -1,4 +1,5 @@
 using System;
+using System.Threading.Tasks;
 using Controller;
 using Xunit;
 
@@ -107,7 +108,7 @@ public class ControllerTests
     }
 
     [Fact]
-    public void ManualHoldsTheOperatorOutputAndSwitchesToAutomaticWithoutABump()
+    public void ManualHoldsTheOperatorOutputAndAutomaticStartsWithoutABump()
     {
         var c = Steady();
         c.CO = 30;
@@ -116,6 +117,26 @@ public class ControllerTests
         c.Mode = Mode.Automatic;
         c.CO = 90;   // ignored outside Manual
         Assert.Equal(30, c.GetNextCO(70), 0);
+
+        c.Initialize(40, 50, 30);   // in Automatic, away from the set point
+        Assert.Equal(30, c.GetNextCO(40), 0);
+    }
+
+    [Fact]
+    public void TimeSeriesWritersWaitForAReaderHoldingTheSeries()
+    {
+        var series = new TimeSeries();
+        foreach (Action write in new Action[] { () => series.Add(DateTime.Now, 1), series.Clear })
+        {
+            Task task;
+            lock (series)
+            {
+                task = Task.Run(write);
+                Assert.False(task.Wait(200));
+            }
+            Assert.True(task.Wait(5000));
+        }
+        Assert.Equal(0, series.Count);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Windows.Forms;
 using Controller;
 using Xunit;
@@ -112,6 +113,12 @@ public class ControllerUiTests : IDisposable
 
         Call(form, "okBtn_Click", null, EventArgs.Empty);
         Assert.False(form.Visible);
+        Assert.False(form.IsDisposed);
+
+        // Hidden for reuse, the dialog still lets the application exit.
+        var exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+        Call(form, "ConfigForm_FormClosing", form, exit);
+        Assert.False(exit.Cancel);
     }
 
     [Fact]
@@ -199,6 +206,35 @@ public class ControllerUiTests : IDisposable
         Click(Field<Button>(tuneForm, "activateBtn"));
         Assert.Equal(proposedKc, c.Kc);
         Assert.Equal(proposedTi, c.Ti);
+    }
+
+    [Fact]
+    public void ASecondTunerForTheSameControllerClosesAndShowsTheFirst()
+    {
+        var first = OpenTuner();
+        Exception thrown = null;
+        ThreadExceptionEventHandler onException = (s, e) => thrown = e.Exception;
+        Application.ThreadException += onException;
+        try { Call(OpenSettings(), "autoTuneBtn_Click", null, EventArgs.Empty); }
+        finally { Application.ThreadException -= onException; }
+        Assert.Null(thrown);
+        Assert.True(first.Visible);
+        Assert.Equal(new[] { first }, Application.OpenForms.OfType<TuneForm>().Where(f => !f.IsDisposed));
+    }
+
+    [Fact]
+    public void TheTunerAbortsWhenPVStopsShortOfItsAverageAfterAStep()
+    {
+        SteadyFastLoop();
+        var tuneForm = OpenTuner();
+        var tuner = Field<Tuner>(tuneForm, "tuner");
+        tuner.MaxResponseTime = 0.1;
+        Click(Field<Button>(tuneForm, "startBtn"));
+        RunLoopUntil(() => tuner.StatusMessage == "Step-testing to determine process characteristics.", 20);
+        // The loop is no longer run, so PV stays where the first step of stage 5 found it.
+        Assert.True(PumpUntil(() => tuner.Status == TunerStatus.Failed, 30));
+        Assert.Equal("Aborted - PV did not cross its average within the PV response time.", tuner.StatusMessage);
+        Assert.Equal(Mode.Automatic, c.Mode);
     }
 
     [Fact]

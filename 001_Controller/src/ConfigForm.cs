@@ -1429,8 +1429,9 @@ namespace Controller
             // make it reusable so it can be shown again (opened) without
             // messing up the references.
             this.Hide();
-            // Cancelling every close keeps the instance and its controls alive for reuse.
-            e.Cancel = true;
+            // Cancelling a user's close keeps the instance and its controls alive for reuse; an
+            // application exit or a Windows shutdown closes it.
+            e.Cancel = (e.CloseReason == System.Windows.Forms.CloseReason.UserClosing);
         }
 
         /// <summary>

@@ -40,6 +40,8 @@ namespace Controller
             if (textPixelHeight < 1) textPixelHeight = 1;
 
             Font LabelFont, BoldLabelFont;
+            // The fonts of the previous arrangement, released at the end once no control uses them.
+            Font oldLabelFont = descriptionLabel.Font, oldBoldLabelFont = nameLabel.Font;
             LabelFont = new Font(Font.Name, textPixelHeight, FontStyle.Regular, GraphicsUnit.Pixel);
             BoldLabelFont = new Font(Font.Name, textPixelHeight * 1.25F, FontStyle.Bold, GraphicsUnit.Pixel);
 
@@ -180,6 +182,13 @@ namespace Controller
             coMinLabel.Left = coBar.Left + Wbar / 2 - coMinLabel.Width / 2;
 
             #endregion
+            // A control keeps its font when handed an equal one, so whichever of the old and new
+            // fonts is left unused is released. Before the first arrangement a label may show this
+            // control's own font, which stays.
+            Font unusedLabelFont = (descriptionLabel.Font == LabelFont) ? oldLabelFont : LabelFont;
+            Font unusedBoldLabelFont = (nameLabel.Font == BoldLabelFont) ? oldBoldLabelFont : BoldLabelFont;
+            if (unusedLabelFont != Font) unusedLabelFont.Dispose();
+            if (unusedBoldLabelFont != Font) unusedBoldLabelFont.Dispose();
         }
 
         private void PositionAlarmText()
@@ -217,6 +226,8 @@ namespace Controller
                     controller.Faceplate = this;
                 }
 
+                // The dialog of the previous controller is released.
+                if (cForm != null) cForm.Dispose();
                 if (controller != null)
                 {
                     cForm = new ConfigForm(controller);
@@ -319,6 +330,7 @@ namespace Controller
 
         protected override void OnSizeChanged(EventArgs e)
         {
+            base.OnSizeChanged(e);
             // Layout depends on the new size, so items are rearranged before repainting.
             ArrangeItems();
             Refresh();

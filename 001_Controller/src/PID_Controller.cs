@@ -325,6 +325,7 @@ namespace Controller
                 if (value >= 0)
                 {
                     kc = value;
+                    I = GetBumplessI();
                 }
             }
         }
@@ -564,12 +565,12 @@ namespace Controller
             spFilter.Initialize(initSP);
             co = NormalizeCO(initCO);
             I = 0;
-            // Both history slots start at the same value, so the first scan's derivative term is
-            // zero.
-            ef0 = ef1 = (ctlDir == CtlDir.Direct) ? (sp - pv) / PVspan * 100 : (pv - sp) / PVspan * 100;
+            // The current error and both history slots start at the same value, so the integral
+            // below is bumpless and the first scan's derivative term is zero.
+            ef0 = ef1 = e0 = (ctlDir == CtlDir.Direct) ? (sp - pv) / PVspan * 100 : (pv - sp) / PVspan * 100;
             // A direct-acting loop negates pv, so that in every case a larger pv0 moves the output
             // the same way the error does.
-            pvf0 = pvf1 = (ctlDir == CtlDir.Direct) ? (-pv) / PVspan * 100 : (pv) / PVspan * 100;
+            pvf0 = pvf1 = pv0 = (ctlDir == CtlDir.Direct) ? (-pv) / PVspan * 100 : (pv) / PVspan * 100;
             I = GetBumplessI();
             initialized = true;
         }

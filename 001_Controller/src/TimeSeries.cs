@@ -69,7 +69,10 @@ namespace Controller
         public void Add(DateTime timestamp, double value)
         {
             Sample sample = new Sample(timestamp, value);
-            list.Add(sample);
+            lock (this)
+            {
+                list.Add(sample);
+            }
         }
 
         /// <summary>
@@ -78,7 +81,10 @@ namespace Controller
         /// <param name="sample"></param>
         public void Add(Sample sample)
         {
-            list.Add(sample);
+            lock (this)
+            {
+                list.Add(sample);
+            }
         }
 
         /// <summary>
@@ -222,7 +228,10 @@ namespace Controller
         /// </summary>
         public void Clear()
         {
-            list.Clear();
+            lock (this)
+            {
+                list.Clear();
+            }
         }
 
         /// <summary>

@@ -85,7 +85,8 @@ namespace Controller
             trendChart.MasterPane.PaneList.Clear();
             trendChart.MasterPane.Add(pvPane);
             trendChart.MasterPane.Add(coPane);
-            trendChart.MasterPane.SetLayout(CreateGraphics(),PaneLayout.SingleColumn);
+            using(Graphics g=CreateGraphics())
+                trendChart.MasterPane.SetLayout(g,PaneLayout.SingleColumn);
             trendChart.MasterPane.Border.IsVisible=false;
             // Both panes share one time axis, so PV and CO stay aligned vertically.
             trendChart.IsSynchronizeXAxes=true;
@@ -265,6 +266,7 @@ namespace Controller
                             tmpForm.WindowState = FormWindowState.Normal;
                             tmpForm.BringToFront();
                             this.Close();
+                            break;
                         }
                     }
                 }

@@ -475,7 +475,7 @@ namespace Controller
 				// The loop tracks the largest deviation and when it occurred. It ends only when PV
 				// crosses the average in the expected direction after that peak has exceeded the
 				// dead band, so noise near the average cannot end a step early. The deviation
-				// limit is the only other way out.
+				// limit and the PV response time are the only other ways out.
 				do
 				{
 					deviation = Math.Abs(ctl.PV - avgPv);
@@ -485,6 +485,13 @@ namespace Controller
 					{
 						Abort("Aborted - PV reached deviation limit.",
 							  "Increase PV deviation limit or decrease step size and retry.");
+					}
+
+					// Abort if we've been waiting too long for PV to cross the average
+					if (DateTime.Now > results.StepTime + TimeSpan.FromMinutes(maxResponseTime))
+					{
+						Abort("Aborted - PV did not cross its average within the PV response time.",
+							  "Ensure process is steady or lengthen PV response time and retry.");
 					}
 
 					if (deviation > results.PeakAmplitude)
@@ -558,7 +565,7 @@ namespace Controller
 				AddDiagnostics(Utils.RoundToString(deadTimes[i], ctl.SigDigits));
 			}
 			td = Stats.Mean(deadTimes);
-			stdDev = Stats.StdDev(deadTimes) * 2.0;
+			stdDev = Stats.StdDev(deadTimes);
 			AddDiagnostics("Dead time (td) = " + Utils.RoundToString(td, ctl.SigDigits) + " minutes");
 			AddDiagnostics("Average td error = " + Utils.RoundToString(100.0 * stdDev / td, ctl.SigDigits) + " %");
 
