@@ -96,13 +96,13 @@ public class PelvaLixTests
     [Fact]
     public void AnIntegratingProcessRampsAndResetRestartsIt()
     {
-        var p = Plain();
+        var p = Plain(gain: 2);
         p.Integrator = true;
         p.IntegTime = TimeSpan.FromSeconds(100);
         double pv = 0;
         for (int i = 0; i < 10; i++)
             pv = p.GetNextPV(60);
-        Assert.Equal(51, pv, 6);   // 10 % CO over 100 s, for 10 s
+        Assert.Equal(52, pv, 6);   // gain 2 times 10 % CO over 100 s, for 10 s
 
         p.Reset(30, 40);
         Assert.Equal(30, p.GetNextPV(40), 6);
@@ -189,12 +189,12 @@ public class PelvaLixTests
     [InlineData(TuningRule.Ziegler, ControlMode.P, false, 1, 0, 0)]
     [InlineData(TuningRule.Ziegler, ControlMode.PI, false, 0.9, 3.33, 0)]
     [InlineData(TuningRule.Ziegler, ControlMode.PID, false, 1.5, 2.5, 0.4)]
-    [InlineData(TuningRule.Ziegler, ControlMode.PI, true, 0.9, 3.33, 0)]
+    [InlineData(TuningRule.Ziegler, ControlMode.PI, true, 0.45, 3.33, 0)]
     [InlineData(TuningRule.CohenCoon, ControlMode.P, false, 1.2051, 0, 0)]
     [InlineData(TuningRule.CohenCoon, ControlMode.PI, false, 0.9414, 1.650796, 0)]
     [InlineData(TuningRule.CohenCoon, ControlMode.PID, false, 1.474875, 2.092110, 0.338673)]
     [InlineData(TuningRule.Lambda, ControlMode.PI, false, 0.333333, 2, 0)]
-    [InlineData(TuningRule.Lambda, ControlMode.PI, true, 0.75, 3, 0)]
+    [InlineData(TuningRule.Lambda, ControlMode.PI, true, 0.375, 3, 0)]
     [InlineData(TuningRule.DeadTime, ControlMode.P, false, 0.25, 0, 0)]
     [InlineData(TuningRule.DeadTime, ControlMode.PI, false, 0.18, 0.333333, 0)]
     public void TuningRulesSetTheController(TuningRule rule, ControlMode mode, bool integrator, double kc, double ti, double td)
@@ -204,6 +204,17 @@ public class PelvaLixTests
         Assert.Equal(kc, ctl.Kc, 5);
         Assert.Equal(ti, ctl.Ti, 5);
         Assert.Equal(td, ctl.Td, 5);
+    }
+
+    [Fact]
+    public void ZieglerTakesAtLeastOneSecondOfDeadTimeForAnIntegratingProcess()
+    {
+        var ctl = new PID_Controller();
+        var process = new Process(1, TimeSpan.FromMinutes(1), TimeSpan.Zero, new[] { TimeSpan.Zero },
+            0, true, new LeadLagR(), TimeSpan.FromSeconds(1), 50, 50);
+        PelvaLix.Tuner.Tune(process, ctl, TuningRule.Ziegler, ControlMode.PI, 1);
+        Assert.Equal(54, ctl.Kc, 6);   // 0.9 * 1 min / 1 s
+        Assert.Equal(3.33 / 60, ctl.Ti, 6);
     }
 
     [Theory]

@@ -50,9 +50,7 @@ namespace PelvaLix
 			get{return deadSamples;}
 			set
 			{
-				// This tests the current count, not the new value, so a negative value passed here
-				// is stored.
-				if(deadSamples < 0)
+				if(value < 0)
 					throw new Exception("Dead Time cannot be less than zero");
 				deadSamples = value;
 			}

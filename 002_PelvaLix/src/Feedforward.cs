@@ -40,7 +40,7 @@ namespace PelvaLix
         /// </summary>
         /// <param name="min">Eng. Units value that equals 0%.</param>
         /// <param name="max">Eng. Units that equals 100%.</param>
-        private void SetInputRange(double min, double max)
+        public void SetInputRange(double min, double max)
         {
 			// Equal limits would make ScaleInput divide by zero.
 			if(min==max)throw new Exception("Feedforward Input Min and Max cannot be equal.");

@@ -317,8 +317,8 @@ namespace PelvaLix
 				integCO += integTime == TimeSpan.Zero? 0
 				:	deltaCO * SamplingInterval.TotalSeconds / integTime.TotalSeconds;
 			
-			// An integrating process ignores Gain; its rate is set only by IntegTime.
-			double deltaPV = Integrator ? integCO : deltaCO * procGain;
+			// An integrating process ramps at Gain %PV per %CO every IntegTime.
+			double deltaPV = (Integrator ? integCO : deltaCO) * procGain;
 
 			double rtnPV = initPV + deltaPV;
 			

@@ -148,13 +148,13 @@ namespace PelvaLix
 	
 			switch(activeModes)
 			{
-				// With td 1 min and margin 2, tauPrime is 2, Ti = 4.5 and Kc = IntegTime*4.5/2.5^2
-				// = 0.72*IntegTime.
-				case(ControlMode.PID):	Kc_ = minIntegTime * (2*tauPrime + minDeadTime/2) / Math.Pow(tauPrime + minDeadTime / 2, 2.0);
+				// With td 1 min and margin 2, tauPrime is 2, Ti = 4.5 and Kc = IntegTime*4.5/2.5^2/gp
+				// = 0.72*IntegTime/gp.
+				case(ControlMode.PID):	Kc_ = gp==0 ? 0 : minIntegTime / gp * (2*tauPrime + minDeadTime/2) / Math.Pow(tauPrime + minDeadTime / 2, 2.0);
     									Ti_ = 2 * tauPrime + minDeadTime/2;
 										Td_ = minDeadTime/2;
 				break;
-				default:				Kc_ = minIntegTime * (2*tauPrime + minDeadTime) / Math.Pow(tauPrime + minDeadTime, 2.0);
+				default:				Kc_ = gp==0 ? 0 : minIntegTime / gp * (2*tauPrime + minDeadTime) / Math.Pow(tauPrime + minDeadTime, 2.0);
 										Ti_ = 2 * tauPrime + minDeadTime;
 										Td_ = 0;
 				break;
@@ -202,23 +202,21 @@ namespace PelvaLix
 			double Kc_, Ti_, Td_;
 			// Set minimums based on safety margin.
 			double integTime = Math.Max(ti.TotalMinutes, 0.0);
-			// This dead time is floored at zero, not one second, so a process with no dead time
-			// makes these divisions produce infinity.
-			double minDeadTime = Math.Max(td.TotalMinutes, 0.0);
+			double minDeadTime = Math.Max(td.TotalMinutes, 1.0/60);
 			
 			switch(activeModes)
 			{
-				case(ControlMode.P):				Kc_ = integTime / minDeadTime;
+				case(ControlMode.P):				Kc_ = gp==0 ? 0 : integTime / (gp * minDeadTime);
 											        Ti_ = 0;
 											        Td_ = 0;
 				break;
 				
-				case(ControlMode.PID):				Kc_ = 1.2 * integTime / minDeadTime;
+				case(ControlMode.PID):				Kc_ = gp==0 ? 0 : 1.2 * integTime / (gp * minDeadTime);
 											        Ti_ = 2 * minDeadTime;
 											        Td_ = 0.5 * minDeadTime;
 				break;
 				
-				default:				            Kc_ = 0.9 * integTime / minDeadTime;
+				default:				            Kc_ = gp==0 ? 0 : 0.9 * integTime / (gp * minDeadTime);
 											        Ti_ = 3.33 * minDeadTime;
 											        Td_ = 0;
 				break;
