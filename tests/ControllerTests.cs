@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 using Controller;
 using Xunit;
 
-// The PID controller and its PV alarms (001_Controller).
+// The PID controller and its PV alarms (Controller).
 public class ControllerTests
 {
     /// <summary>A Direct-acting controller held steady at PV = SP = CO = 50 after one manual scan.</summary>
