@@ -2,7 +2,6 @@ using VelvoniaUtilities;
 using Controller;
 using System;
 using System.Drawing;
-using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 namespace PelvaLix
 {
@@ -200,17 +199,17 @@ namespace PelvaLix
 			{
 				co = this.controller.COmax;
 			}
-			this.coBar.Value = (int)((co - this.controller.COmin) / this.controller.COspan * (double)this.resolution);
+			this.coBar.Value = (int)((co - this.controller.COmin) / this.controller.COspan * this.resolution);
 			// Setting Value raises ValueChanged only when the position moves. In Manual mode that
 			// handler writes back a CO snapped to 1/32768 of the span. Example: COmin 0, COmax
 			// 100, co 50 gives 16384.
-			this.coTrackBar.Value = (int)Math.Round((co - this.controller.COmin) / this.controller.COspan * (double)this.resolution);
+			this.coTrackBar.Value = (int)Math.Round((co - this.controller.COmin) / this.controller.COspan * this.resolution);
 		}
 
 		public void UpdatePV(double pv)
 		{
 			this.pvText.Text = Utils.RoundToString(pv, this.sigDig);
-			this.pvBar.Value = (int)((pv - this.controller.PVmin) / this.controller.PVspan * (double)this.resolution);
+			this.pvBar.Value = (int)((pv - this.controller.PVmin) / this.controller.PVspan * this.resolution);
 			if (this.controller.PV_Tracking && this.controller.Mode == Mode.Manual)
 			{
 				// With tracking in Manual, SP follows PV through the track bar. Its ValueChanged
@@ -233,7 +232,7 @@ namespace PelvaLix
 				sp = this.controller.PVmax;
 			}
 			this.spText.Text = Utils.RoundToString(sp, this.sigDig);
-			this.spTrackBar.Value = (int)Math.Round((sp - this.controller.PVmin) / this.controller.PVspan * (double)this.resolution);
+			this.spTrackBar.Value = (int)Math.Round((sp - this.controller.PVmin) / this.controller.PVspan * this.resolution);
 		}
 
 		public void UpdateMode(Mode mode)
@@ -470,7 +469,7 @@ namespace PelvaLix
 		{
 			// Inverse of the mapping in UpdateSP. Example: PVmin 0, PVspan 200, Value 8192 gives
 			// SP 50.
-			this.controller.SP = this.controller.PVmin + this.controller.PVspan * (double)this.spTrackBar.Value / (double)this.resolution;
+			this.controller.SP = this.controller.PVmin + this.controller.PVspan * this.spTrackBar.Value / this.resolution;
 			this.UpdateSP(this.controller.SP);
 		}
 
@@ -478,7 +477,7 @@ namespace PelvaLix
 		{
 			if (this.controller.Mode == Mode.Manual)
 			{
-				this.controller.CO = this.controller.COmin + this.controller.COspan * (double)this.coTrackBar.Value / (double)this.resolution;
+				this.controller.CO = this.controller.COmin + this.controller.COspan * this.coTrackBar.Value / this.resolution;
 				this.UpdateCO(this.controller.CO);
 			}
 		}
@@ -569,7 +568,7 @@ namespace PelvaLix
 			this.settingsTab.SuspendLayout();
 			this.groupBox4.SuspendLayout();
 			this.topPanel.SuspendLayout();
-			base.SuspendLayout();
+			this.SuspendLayout();
 			this.spTrackBar.Location = new System.Drawing.Point(154, 18);
 			this.spTrackBar.Maximum = 100;
 			this.spTrackBar.Name = "spTrackBar";
@@ -739,16 +738,16 @@ namespace PelvaLix
 			this.trackLabel.Size = new System.Drawing.Size(66, 13);
 			this.trackLabel.TabIndex = 21;
 			this.trackLabel.Text = "Tracking PV";
-			this.pvBar.BorderStyle = (VelvoniaUserControls.BorderStyles.Single);
+			this.pvBar.BorderStyle = VelvoniaUserControls.BorderStyles.Single;
 			this.pvBar.Color = System.Drawing.Color.RoyalBlue;
 			this.pvBar.Location = new System.Drawing.Point(148, 31);
 			this.pvBar.Maximum = 100;
 			this.pvBar.Minimum = 0;
 			this.pvBar.Name = "pvBar";
-			this.pvBar.Orientation = (VelvoniaUserControls.Orientations.Vertical);
+			this.pvBar.Orientation = VelvoniaUserControls.Orientations.Vertical;
 			this.pvBar.Size = new System.Drawing.Size(15, 230);
 			this.pvBar.Step = 10;
-			this.pvBar.Style = (VelvoniaUserControls.Styles.Continuous);
+			this.pvBar.Style = VelvoniaUserControls.Styles.Continuous;
 			this.pvBar.TabIndex = 7;
 			this.pvBar.TabStop = false;
 			this.pvBar.Value = 35;
@@ -756,16 +755,16 @@ namespace PelvaLix
 			this.gradeScale1.Name = "gradeScale1";
 			this.gradeScale1.Size = new System.Drawing.Size(10, 230);
 			this.gradeScale1.TabIndex = 20;
-			this.coBar.BorderStyle = (VelvoniaUserControls.BorderStyles.Single);
+			this.coBar.BorderStyle = VelvoniaUserControls.BorderStyles.Single;
 			this.coBar.Color = System.Drawing.Color.Tomato;
 			this.coBar.Location = new System.Drawing.Point(113, 31);
 			this.coBar.Maximum = 100;
 			this.coBar.Minimum = 0;
 			this.coBar.Name = "coBar";
-			this.coBar.Orientation = (VelvoniaUserControls.Orientations.Vertical);
+			this.coBar.Orientation = VelvoniaUserControls.Orientations.Vertical;
 			this.coBar.Size = new System.Drawing.Size(15, 230);
 			this.coBar.Step = 10;
-			this.coBar.Style = (VelvoniaUserControls.Styles.Continuous);
+			this.coBar.Style = VelvoniaUserControls.Styles.Continuous;
 			this.coBar.TabIndex = 1;
 			this.coBar.TabStop = false;
 			this.coBar.Value = 35;
@@ -949,15 +948,15 @@ namespace PelvaLix
 			this.topPanel.Name = "topPanel";
 			this.topPanel.Size = new System.Drawing.Size(204, 21);
 			this.topPanel.TabIndex = 23;
-			base.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
-			base.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+			this.AutoScaleDimensions = new System.Drawing.SizeF(6f, 13f);
+			this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
 			this.BackColor = System.Drawing.SystemColors.Window;
-			base.Controls.Add(this.tabControl);
-			base.Controls.Add(this.topPanel);
-			base.Name = "FacePlate";
-			base.Size = new System.Drawing.Size(204, 331);
-			base.Load += new System.EventHandler(this.FacePlate_Load);
-			base.Paint += new System.Windows.Forms.PaintEventHandler(this.FacePlate_Paint);
+			this.Controls.Add(this.tabControl);
+			this.Controls.Add(this.topPanel);
+			this.Name = "FacePlate";
+			this.Size = new System.Drawing.Size(204, 331);
+			this.Load += new System.EventHandler(this.FacePlate_Load);
+			this.Paint += new System.Windows.Forms.PaintEventHandler(this.FacePlate_Paint);
 			((System.ComponentModel.ISupportInitialize)this.spTrackBar).EndInit();
 			this.modeGroup.ResumeLayout(false);
 			this.modeGroup.PerformLayout();
@@ -971,7 +970,7 @@ namespace PelvaLix
 			this.groupBox4.PerformLayout();
 			this.topPanel.ResumeLayout(false);
 			this.topPanel.PerformLayout();
-			base.ResumeLayout(false);
+			this.ResumeLayout(false);
 		}
 	}
 }
