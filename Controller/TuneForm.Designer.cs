@@ -31,7 +31,7 @@ namespace Controller
             this.resultsBox = new System.Windows.Forms.GroupBox();
             this.gainLabel = new System.Windows.Forms.Label();
             this.periodLabel = new System.Windows.Forms.Label();
-            this.setingsGroup = new System.Windows.Forms.GroupBox();
+            this.sequencerGroup = new System.Windows.Forms.GroupBox();
             this.responseTimeUnitLabel = new System.Windows.Forms.Label();
             this.responseTimeBox = new System.Windows.Forms.TextBox();
             this.responseTimeLabel = new System.Windows.Forms.Label();
@@ -73,7 +73,7 @@ namespace Controller
             this.panel1.SuspendLayout();
             this.groupBox1.SuspendLayout();
             this.resultsBox.SuspendLayout();
-            this.setingsGroup.SuspendLayout();
+            this.sequencerGroup.SuspendLayout();
             this.settingsGroup.SuspendLayout();
             this.statusBar.SuspendLayout();
             this.SuspendLayout();
@@ -102,7 +102,7 @@ namespace Controller
             // timer
             // 
             this.timer.Enabled = true;
-            this.timer.Tick += new System.EventHandler(this.timer1_Tick);
+            this.timer.Tick += new System.EventHandler(this.timer_Tick);
             // 
             // trendChart
             // 
@@ -133,7 +133,7 @@ namespace Controller
             this.panel1.Controls.Add(this.ensureLabel);
             this.panel1.Controls.Add(this.resultsBox);
             this.panel1.Controls.Add(this.startBtn);
-            this.panel1.Controls.Add(this.setingsGroup);
+            this.panel1.Controls.Add(this.sequencerGroup);
             this.panel1.Controls.Add(this.abortBtn);
             this.panel1.Controls.Add(this.settingsGroup);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
@@ -237,28 +237,28 @@ namespace Controller
             this.periodLabel.TabIndex = 24;
             this.periodLabel.Text = "Ultimate period =";
             // 
-            // setingsGroup
+            // sequencerGroup
             // 
-            this.setingsGroup.Controls.Add(this.responseTimeUnitLabel);
-            this.setingsGroup.Controls.Add(this.responseTimeBox);
-            this.setingsGroup.Controls.Add(this.responseTimeLabel);
-            this.setingsGroup.Controls.Add(this.label8);
-            this.setingsGroup.Controls.Add(this.label7);
-            this.setingsGroup.Controls.Add(this.stepsBox);
-            this.setingsGroup.Controls.Add(this.stepsLabel);
-            this.setingsGroup.Controls.Add(this.coUnitLabel);
-            this.setingsGroup.Controls.Add(this.coStepBox);
-            this.setingsGroup.Controls.Add(this.coStepLabel);
-            this.setingsGroup.Controls.Add(this.euRadio);
-            this.setingsGroup.Controls.Add(this.percRadio);
-            this.setingsGroup.Controls.Add(this.pvMaxDevBox);
-            this.setingsGroup.Controls.Add(this.pvMaxDevLabel);
-            this.setingsGroup.Location = new System.Drawing.Point(12, 9);
-            this.setingsGroup.Name = "setingsGroup";
-            this.setingsGroup.Size = new System.Drawing.Size(290, 138);
-            this.setingsGroup.TabIndex = 22;
-            this.setingsGroup.TabStop = false;
-            this.setingsGroup.Text = "Tuning-Sequencer:";
+            this.sequencerGroup.Controls.Add(this.responseTimeUnitLabel);
+            this.sequencerGroup.Controls.Add(this.responseTimeBox);
+            this.sequencerGroup.Controls.Add(this.responseTimeLabel);
+            this.sequencerGroup.Controls.Add(this.label8);
+            this.sequencerGroup.Controls.Add(this.label7);
+            this.sequencerGroup.Controls.Add(this.stepsBox);
+            this.sequencerGroup.Controls.Add(this.stepsLabel);
+            this.sequencerGroup.Controls.Add(this.coUnitLabel);
+            this.sequencerGroup.Controls.Add(this.coStepBox);
+            this.sequencerGroup.Controls.Add(this.coStepLabel);
+            this.sequencerGroup.Controls.Add(this.euRadio);
+            this.sequencerGroup.Controls.Add(this.percRadio);
+            this.sequencerGroup.Controls.Add(this.pvMaxDevBox);
+            this.sequencerGroup.Controls.Add(this.pvMaxDevLabel);
+            this.sequencerGroup.Location = new System.Drawing.Point(12, 9);
+            this.sequencerGroup.Name = "sequencerGroup";
+            this.sequencerGroup.Size = new System.Drawing.Size(290, 138);
+            this.sequencerGroup.TabIndex = 22;
+            this.sequencerGroup.TabStop = false;
+            this.sequencerGroup.Text = "Tuning-Sequencer:";
             // 
             // responseTimeUnitLabel
             // 
@@ -657,8 +657,8 @@ namespace Controller
             this.groupBox1.PerformLayout();
             this.resultsBox.ResumeLayout(false);
             this.resultsBox.PerformLayout();
-            this.setingsGroup.ResumeLayout(false);
-            this.setingsGroup.PerformLayout();
+            this.sequencerGroup.ResumeLayout(false);
+            this.sequencerGroup.PerformLayout();
             this.settingsGroup.ResumeLayout(false);
             this.settingsGroup.PerformLayout();
             this.statusBar.ResumeLayout(false);
@@ -685,7 +685,7 @@ namespace Controller
         private System.Windows.Forms.Label dCurrent;
         private System.Windows.Forms.Label iCurrent;
         private System.Windows.Forms.GroupBox settingsGroup;
-        private System.Windows.Forms.GroupBox setingsGroup;
+        private System.Windows.Forms.GroupBox sequencerGroup;
         private System.Windows.Forms.TextBox pvMaxDevBox;
         private System.Windows.Forms.Label pvMaxDevLabel;
         private System.Windows.Forms.RadioButton percRadio;

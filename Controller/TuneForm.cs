@@ -182,7 +182,7 @@ namespace Controller
                 }
             }
 
-        private void timer1_Tick(object sender, EventArgs e)
+        private void timer_Tick(object sender, EventArgs e)
             {
             UpdateChart();
             }
@@ -234,13 +234,13 @@ namespace Controller
                 coPane.YAxis.Scale.Min=coMin-(coRange/10.0);
                 coPane.YAxis.Scale.Max=coMax+(coRange/10.0);
 
-                pvPane.XAxis.Scale.Min=((PointPair)pvList[0]).X;
+                pvPane.XAxis.Scale.Min=pvList[0].X;
                 // X values are in days because the axis is a date axis, so 60/(60*60*24) is one
                 // minute. The window always spans at least one minute: ten seconds of data still
                 // shows a one-minute axis, and longer runs extend to the last sample.
-                pvPane.XAxis.Scale.Max=Math.Max(((PointPair)pvList[pvList.Count-1]).X,((PointPair)pvList[0]).X+60.0/(60.0*60.0*24.0));
-                coPane.XAxis.Scale.Min=((PointPair)coList[0]).X;
-                coPane.XAxis.Scale.Max=Math.Max(((PointPair)coList[coList.Count-1]).X,((PointPair)coList[0]).X+60.0/(60.0*60.0*24.0));
+                pvPane.XAxis.Scale.Max=Math.Max(pvList[pvList.Count-1].X,pvList[0].X+60.0/(60.0*60.0*24.0));
+                coPane.XAxis.Scale.Min=coList[0].X;
+                coPane.XAxis.Scale.Max=Math.Max(coList[coList.Count-1].X,coList[0].X+60.0/(60.0*60.0*24.0));
 
                 trendChart.AxisChange();
                 trendChart.Refresh();
