@@ -52,13 +52,13 @@ namespace Controller
 		public double GetNextOutput(double input)
 		{
 			// Converts the scan from seconds to minutes, so it matches tf, which is in minutes.
-			double hrs = tscan / 60; // Time must be converted from seconds to minutes for consistent units.
+			double mins = tscan / 60; // Time must be converted from seconds to minutes for consistent units.
 			double dy = input - output;
 
-			// With tf 0, -hrs/tf is negative infinity and Math.Exp returns 0, so the output equals
+			// With tf 0, -mins/tf is negative infinity and Math.Exp returns 0, so the output equals
 			// the input and no filtering happens. With tf 1 min and a 1 s scan, each step covers
 			// about 1.65% of the gap.
-			output += dy * (1 - Math.Exp(-hrs / tf));
+			output += dy * (1 - Math.Exp(-mins / tf));
 			return output;
 		}
 
@@ -78,7 +78,7 @@ namespace Controller
 		public double Tscan 
 		{
 			get {return tscan;}
-			// A scan that is zero or negative is ignored, which keeps hrs positive.
+			// A scan that is zero or negative is ignored, which keeps mins positive.
 			set {if (value > 0) tscan = value;}
 		}
 

@@ -587,11 +587,11 @@ namespace Controller
             double td = TdN;
             // tscan is in seconds while td and ti are in minutes, so the scan is converted to
             // minutes. A 1 s scan gives 1/60 min.
-            double hrs = tscan / 60;
+            double mins = tscan / 60;
             // This must pick the same proportional form as GetNextCO, or the value returned here
             // would not cancel the proportional term there.
             double pTerm = (SP_Action == SPAction.I_PD) ? gain * pv0 : gain * e0;
-            double dTerm = (spAction == SPAction.PID) ? gain * td / hrs * (ef0 - ef1) : gain * td / hrs * (pvf0 - pvf1);
+            double dTerm = (spAction == SPAction.PID) ? gain * td / mins * (ef0 - ef1) : gain * td / mins * (pvf0 - pvf1);
             return co - (pTerm + dTerm);
         }
 
@@ -648,7 +648,7 @@ namespace Controller
 
             // Calculate the rate filter for the derivative term.
 
-            double hrs = tscan / 60;
+            double mins = tscan / 60;
             double tau = derivFilterRatio * td;
 
             // The previous filtered values must be shifted before the new ones are computed,
@@ -658,8 +658,8 @@ namespace Controller
             // When td is zero, tau is zero, so the exponential branch is skipped and the raw value
             // passes straight through. Otherwise the rate signal is lagged by a time constant of
             // derivFilterRatio * td, which limits derivative kick on noisy measurements.
-            ef0 = (td == 0) ? e0 : (ef1 + (e0 - ef1) * (1 - Math.Exp(-hrs / tau)));
-            pvf0 = (td == 0) ? pv0 : (pvf1 + (pv0 - pvf1) * (1 - Math.Exp(-hrs / tau)));
+            ef0 = (td == 0) ? e0 : (ef1 + (e0 - ef1) * (1 - Math.Exp(-mins / tau)));
+            pvf0 = (td == 0) ? pv0 : (pvf1 + (pv0 - pvf1) * (1 - Math.Exp(-mins / tau)));
 
             // Calculate the effective gain multiplier if PV is within the gap width about set point.
             double gain = GetGapGain();
@@ -670,7 +670,7 @@ namespace Controller
 
             // Determine the derivative term based on the desired mode.
 
-            double dTerm = (spAction == SPAction.PID) ? gain * td / hrs * (ef0 - ef1) : gain * td / hrs * (pvf0 - pvf1);
+            double dTerm = (spAction == SPAction.PID) ? gain * td / mins * (ef0 - ef1) : gain * td / mins * (pvf0 - pvf1);
 
             // Calculate the value of the integral term to produce no disruption when switching
             // from manual to auto modes.
@@ -680,7 +680,7 @@ namespace Controller
             }
             else if (ti > 0)  // Turn off integral action if ti is zero.
             {
-                I += (gain * e0) * hrs / ti;
+                I += (gain * e0) * mins / ti;
 
                 // Anti-reset windup. Stop integral from increasing further if the sum of the PID
                 // terms would exceed the output limits.
@@ -688,7 +688,7 @@ namespace Controller
                 if ((predictedCO > NormalizeCO(coHighClamp)) && (e0 > 0) ||
                     (predictedCO < NormalizeCO(coLowClamp)) && (e0 < 0))
                 {
-                    I -= (gain * e0) * hrs / ti;
+                    I -= (gain * e0) * mins / ti;
                 }
             }
 
