@@ -79,7 +79,7 @@ namespace Controller
             int BtnNum = 5;  // total number of buttons
             // Each of the SP, PV, CO and mode groups takes a label row and a button row. The
             // config button is the fifth, so the bar height is split into ten rows.
-            int Hbtn = (int)(Hcontrol / (BtnNum * 2));  // height of buttons
+            int Hbtn = Hcontrol / (BtnNum * 2);  // height of buttons
             
 
 

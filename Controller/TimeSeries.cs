@@ -251,8 +251,7 @@ namespace Controller
                         throw new Exception("Cannot determine the sampling interval of a zero-length time series");
                     }
                     // Example: 10 s spanned by 11 samples gives 1 s.
-                    TimeSpan samplingInterval = new TimeSpan(TimeSpanned.Ticks / (Count - 1));
-                    return samplingInterval;
+                    return new TimeSpan(TimeSpanned.Ticks / (Count - 1));
                 }
             }
         }
@@ -356,8 +355,7 @@ namespace Controller
                 }
 
                 // The new list holds the same Sample values, so it is independent of this series.
-                TimeSeries ts = new TimeSeries(al);
-                return ts;
+                return new TimeSeries(al);
             }
         }
 
@@ -373,8 +371,7 @@ namespace Controller
                 // ToArray unboxes each Sample into the array, so the clone shares no list with
                 // this series.
                 Sample[] samples = (Sample[])list.ToArray(typeof(Sample));
-                TimeSeries ts = new TimeSeries(samples);
-                return ts;
+                return new TimeSeries(samples);
             }
         }
     }

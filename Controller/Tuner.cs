@@ -370,8 +370,7 @@ namespace Controller
 			//  Stage 3 - Collect data for PV noise analysis
 			//
 			currentStage++;
-			DateTime pvNoiseEndTime;
-			pvNoiseEndTime = aveCoPvEndTime + new TimeSpan(0, 0, (int)(n * ctl.Tscan));
+			DateTime pvNoiseEndTime = aveCoPvEndTime + new TimeSpan(0, 0, (int)(n * ctl.Tscan));
 			statusMessage = "Collecting data for PV noise analysis.";
 			AddDiagnostics();
 			while (DateTime.Now < pvNoiseEndTime)
@@ -795,11 +794,11 @@ namespace Controller
 			}
 			if (includeStatus)
 			{
-				temp += statusMessage.ToString() + ", ";
+				temp += statusMessage + ", ";
 			}
 			if (message.Length > 0)
 			{
-				temp += message.ToString() + ", ";
+				temp += message + ", ";
 			}
 			// Removes the separator left after the last part.
 			temp = temp.TrimEnd(' ', ',');

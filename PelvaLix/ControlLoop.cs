@@ -52,10 +52,9 @@ namespace PelvaLix
 		public void Execute()
 		{
 			//Filter the Process Variable (PV)
-			double filteredPV;
 			// The filter holds state, so exactly one call is made per cycle to advance it in step
 			// with the loop.
-			filteredPV = filter.GetNextOutput(process.PV);
+			double filteredPV = filter.GetNextOutput(process.PV);
 
 			//PV上下限ouver-span為1.05
 			if(filteredPV > (controller.PVmax + controller.PVspan * pvMargin)){
@@ -68,24 +67,20 @@ namespace PelvaLix
 
 			//Calculate next Controller Output (CO)
 			//Set Point has been assigned within controller, just pass PV
-			double CO;
 			// The controller receives the clamped, filtered PV rather than the raw process value.
-			CO = controller.GetNextCO(filteredPV);
+			double CO = controller.GetNextCO(filteredPV);
 
 			//Calculate the next Flow Rate (based on CO). 
 			//This actually sets ControlValve's Set Point
-			double V;
 			// Sets the valve position from CO and steps its dynamics once per cycle.
-			V = valve.GetNextFlowRate(CO);
+			double V = valve.GetNextFlowRate(CO);
 
 			//Add disturbance
-			double extrand;
-			extrand = disturbance.GetDisturbance();
+			double extrand = disturbance.GetDisturbance();
 
-			double outputFlow;
 			// The disturbance is added in flow units, which is consistent because process and
 			// valve share units.
-			outputFlow = V + extrand;
+			double outputFlow = V + extrand;
 
 			//Calculate and set next Process Variable (PV)
 			process.GetNextPV(outputFlow);
