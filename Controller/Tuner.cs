@@ -641,7 +641,7 @@ namespace Controller
 		{
 			// Kc, Ti and Td come from Ku and Pu for the chosen mode. The objective factor and a
 			// dead-time correction are then applied to them.
-			double f, cba, tddt;
+			double f, deadTimeRatio, deadTimeFactor;
 
 			// Setup constants for the desired control mode
 			// NOTE: The "Pessen Integral Rule" Ti and Td tunings assume a time-continuous derivative, so we have to
@@ -697,10 +697,10 @@ namespace Controller
 			// We're a little less conservative than them though, since we don't see anywhere near the
 			// level of dT/dt sensor noise that the high-speed control loops see.  Thus we start at 
 			// a ratio of .25 instead of the usual .33.
-			cba = (td + ctl.Tscan/60.0) / pu;   // dead time relative to the ultimate period
-			cba = Math.Max(cba, .25);
-			tddt = Math.Pow((cba / .25), 2.7);
-			Ti = Ti / tddt;
+			deadTimeRatio = (td + ctl.Tscan/60.0) / pu;   // dead time relative to the ultimate period
+			deadTimeRatio = Math.Max(deadTimeRatio, .25);
+			deadTimeFactor = Math.Pow((deadTimeRatio / .25), 2.7);
+			Ti = Ti / deadTimeFactor;
 		}
 
 
